@@ -1,0 +1,48 @@
+// Stand-in for the Unity engine's renderers, colliders, animators and sound: they hold what the
+// scripts set, and the AudioSource, standing in for the speaker, reports each clip it plays.
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float r, g, b, a;
+
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+    }
+
+    public class Sprite
+    {
+        public string name;
+    }
+
+    public class SpriteRenderer : Component
+    {
+        public Color color = new Color(1, 1, 1, 1);
+        public Sprite sprite;
+    }
+
+    public class Collider2D : Component { }
+
+    public class Animator : Component
+    {
+        // The state last played; nothing is drawn.
+        public string state { get; private set; }
+
+        public void Play(string stateName) => state = stateName;
+    }
+
+    public class AudioClip
+    {
+        public string name;
+    }
+
+    public class AudioSource : Component
+    {
+        public void PlayOneShot(AudioClip clip) => Debug.Log("AudioSource: " + clip.name);
+    }
+}

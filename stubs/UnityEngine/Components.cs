@@ -28,12 +28,15 @@ namespace UnityEngine
 
     public class Collider2D : Component { }
 
-    public class Animator : Component
+    // Gets the scripts' messages only to go back to no state when its object is switched off, as Unity's does.
+    public class Animator : MonoBehaviour
     {
         // The state last played; nothing is drawn.
         public string state { get; private set; }
 
         public void Play(string stateName) => state = stateName;
+
+        void OnDisable() => state = null;
     }
 
     public class AudioClip

@@ -5,8 +5,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float frameStep = 0.02f;
-        public static float time { get; private set; }
+        const float frameStep = 0.02f;
+        static float time;
 
         static List<GameObject> scene = new List<GameObject>(), loading = new List<GameObject>();
         static readonly List<(MonoBehaviour script, string methodName, float due)> invokes = new List<(MonoBehaviour, string, float)>();

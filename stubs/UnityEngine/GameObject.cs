@@ -11,7 +11,7 @@ namespace UnityEngine
         public Transform transform;
         internal readonly List<Component> components = new List<Component>();
 
-        public bool activeSelf { get; private set; } = true;
+        bool activeSelf = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         // A transform type among the components (RectTransform) takes the place of the plain Transform.

@@ -4,7 +4,7 @@ namespace UnityEngine
 {
     public struct Color
     {
-        public float r, g, b, a;
+        public float a;
     }
 
     public class Sprite
@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component
     {
-        public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
+        public Color color = new Color { a = 1 };
         public Sprite sprite;
     }
 

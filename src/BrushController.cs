@@ -30,8 +30,8 @@ public class BrushController : MonoBehaviour {
 
 		if (other.tag == "shower") {
 			Color color = mySR.color;
-			// Each shower contact adds 0.2, so five contacts reach full opacity.
-			color.a += 0.2f;
+			// Each shower contact adds 0.2, so five contacts reach full opacity, where it stays.
+			color.a = Mathf.Min (color.a + 0.2f, 1);
 			mySR.color = color;
 
 			if (color.a >= 1) {

@@ -23,7 +23,7 @@ public class GameTests
     static readonly string ToBath = ToCheckup + string.Concat(CheckupTasks) + "tap CheckupNext\nwait 0.3\n";
 
     static readonly string Shampoo = "tap ShampooBtn\n" + Repeat("drag Shampoo Lather", 10);
-    static readonly string Shower = "tap ShowerBtn\n" + Repeat("drag Shower Foam", 5) + Repeat("drag Shower Lather", 10) + Repeat("drag Shower Dirt", 10);
+    static readonly string Shower = "tap ShowerBtn\n" + Repeat("drag Shower Foam\ndrag Shower Lather\ndrag Shower Dirt", 10);
     static readonly string Foam = "tap BrushBtn\n" + Repeat("drag Brush Foam", 4) + "tap TowelBtn\n" + Repeat("drag Towel Foam", 6) + "tap DryerBtn\n" + Repeat("drag Dryer Foam", 9);
 
     static readonly string ToDressup = ToBath + Shampoo + Shower + Foam + "drag Dryer Foam\nwait 0.1\ntap BathNext\nwait 0.3\n";

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player: it loads a scene and runs its frames, and time moves only
-// when the host asks for frames, a fixed step at a time. Debug, Application, Resources and the
+// when the host asks for frames, a fixed step at a time. Debug, Application, Mathf, Resources and the
 // renderer's ScreenCapture stand in for the engine's own.
 namespace UnityEngine
 {
@@ -52,6 +52,11 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "persistent-data")).FullName;
+    }
+
+    public static class Mathf
+    {
+        public static float Min(float a, float b) => a < b ? a : b;
     }
 
     public static class Resources

@@ -147,8 +147,8 @@ public class CheckupHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The order is fixed by the shown code: thorns, bugs, injection, disinfecting, bandage; the
-	/// leaf case also advances the step.
+	/// Tasks run in a fixed order: thorns, bugs, injection, disinfecting, leaves, bandage; each
+	/// finished task advances the step.
 	/// </summary>
 	void OnCompleteCheckUpEvent(CHECKUPTYPE myType) {
 		switch (myType) {

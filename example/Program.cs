@@ -60,8 +60,8 @@ public class Scene
         dressupHandler.myScrollRect = Add<ScrollRect>("ItemScroll", dressupUI);
         string[] tabs = { "Caps", "Dress", "Shoes", "Toys", "Glasses" }, items = { "Cap", "Dress", "Shoe", "Toy", "Glass" };
         Action<int>[] choose = { dressupHandler.OnSelectCaps, dressupHandler.OnSelectDress, dressupHandler.OnSelectShoes, dressupHandler.OnSelectToys, dressupHandler.OnSelectGlasses };
-        RectTransform[] panels = new RectTransform[5];
-        for (int i = 0; i < 5; i++)
+        RectTransform[] panels = new RectTransform[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
         {
             int tab = i + 1;
             Action<int> chooseItem = choose[i];

@@ -156,7 +156,7 @@ public class GameTests
         {
             Assert.False(Active("DressupNext"));
             string played = Play($"tap {tabs[i]}Tab\ntap {items[i]}");
-            Assert.Equal(tabs[i] + "Panel", Assert.Single(tabs, tab => Active(tab + "Panel")) + "Panel");
+            Assert.Equal(tabs[i], Assert.Single(tabs, tab => Active(tab + "Panel")));
             Assert.Same(scene.objects[tabs[i] + "Panel"].transform, itemScroll.content);
             Assert.Equal(items[i].ToLower(), scene.objects[worn[i]].GetComponent<SpriteRenderer>().sprite.name);
             Assert.Contains("AudioSource: COMPLETION", played);
